@@ -1,0 +1,26 @@
+using UnityEngine;
+
+public class CS_LCglobals : MonoBehaviour {
+
+	public static int gAnimalIndex;
+	public static int gFunFactStatus;
+	public static int gJokeStatus;
+	// Use this for initialization
+	void Start () {
+
+		// Animal index starts at 1, and both panels start hidden.
+		gAnimalIndex = 1;
+		gFunFactStatus = 0;
+		gJokeStatus = 0;
+	
+	}
+	
+
+
+
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+}

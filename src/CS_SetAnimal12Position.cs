@@ -1,0 +1,31 @@
+using UnityEngine;
+
+public class CS_SetAnimal12Position : MonoBehaviour {
+
+
+	int pCondition;
+
+	public Transform   returnPos;
+
+
+	// Use this for initialization
+	void Start () {
+
+		pCondition = 0;
+		
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		
+		// Fires once, only if gWaiCount equals exactly 12 in some frame. Jumping past 12 never
+		// moves it.
+		if (CS_WAI_globals.gWaiCount == 12 && pCondition == 0) {
+			Vector3 randomPos = new Vector3 (returnPos.transform.localPosition.x, returnPos.transform.localPosition.y, returnPos.transform.localPosition.z);
+			transform.localPosition = randomPos;
+			
+			pCondition = 1;
+		} 
+		
+	}
+}
