@@ -87,7 +87,7 @@ Engine.Frame(0.1f);
 Console.WriteLine($"host, as a new round's start would: status 3; count {CS_PuzzleGlobal.gPuzzleCount}, piece1 size {s["piece1"].transform.localScale.x}, handed to physics {!s["piece1"].GetComponent<Rigidbody2D>().isKinematic}");
 s["piece1"].SendMessage("OnCollisionEnter2D", new Collision2D { gameObject = s["floor"] });
 Console.WriteLine($"piece1 hits the floor: pop playing {s["piece1"].GetComponents<AudioSource>()[3].isPlaying}");
-s["ui"].GetComponent<CS_PuzzleUIController>().returnToMenu();
+ui.returnToMenu();
 Console.WriteLine($"back to menu: its sound playing {s["ui"].GetComponent<AudioSource>().isPlaying}");
 FadeAway("Puzzle");
 

@@ -55,7 +55,7 @@ namespace UnityEngine {
 	}
 
 	public class Component : Object {
-		internal bool awoken, started;
+		internal bool started;
 		public GameObject gameObject { get; internal set; }
 		public Transform transform { get { return gameObject.transform; } }
 		public override string name { get { return gameObject.name; } }
@@ -165,9 +165,9 @@ namespace UnityEngine {
 		public static void Frame(float seconds) {
 			Time.deltaTime = seconds;
 			Time.time += seconds;
-			Component[] live = Live();
-			foreach (Component c in live.Where(c => !c.awoken)) { c.awoken = true; Call(c, "Awake"); }
-			foreach (Component c in live.Where(c => !c.started)) { c.started = true; Call(c, "Start"); }
+			Component[] fresh = Live().Where(c => !c.started).ToArray();
+			foreach (Component c in fresh) Call(c, "Awake");
+			foreach (Component c in fresh) { c.started = true; Call(c, "Start"); }
 			foreach (Component c in Live()) {
 				if (c.gameObject.activeSelf && gObjects.Contains(c.gameObject)) Call(c, "Update");
 			}
