@@ -88,8 +88,7 @@ public class CS_DragPuzzle : MonoBehaviour {
 		//  Lock initial place
 		//---------------------
 		if (CS_PuzzleGlobal.gPuzzleStatus == 2) {
-			Vector3 randomPos = new Vector3 (ploc.transform.localPosition.x, ploc.transform.localPosition.y, ploc.transform.localPosition.z);
-			transform.localPosition = randomPos;
+			transform.localPosition = ploc.localPosition;
 
 		} 
 

@@ -21,8 +21,7 @@ public class CS_SetAnimal12Position : MonoBehaviour {
 		// Fires once, only if gWaiCount equals exactly 12 in some frame. Jumping past 12 never
 		// moves it.
 		if (CS_WAI_globals.gWaiCount == 12 && pCondition == 0) {
-			Vector3 randomPos = new Vector3 (returnPos.transform.localPosition.x, returnPos.transform.localPosition.y, returnPos.transform.localPosition.z);
-			transform.localPosition = randomPos;
+			transform.localPosition = returnPos.localPosition;
 			
 			pCondition = 1;
 		} 

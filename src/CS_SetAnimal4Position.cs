@@ -20,8 +20,7 @@ public class CS_SetAnimal4Position : MonoBehaviour {
 		// Fires once, only if gWaiCount equals exactly 4 in some frame. Jumping past 4 never moves
 		// it.
 		if (CS_WAI_globals.gWaiCount == 4 && pCondition == 0) {
-			Vector3 randomPos = new Vector3 (returnPos.transform.localPosition.x, returnPos.transform.localPosition.y, returnPos.transform.localPosition.z);
-			transform.localPosition = randomPos;
+			transform.localPosition = returnPos.localPosition;
 			
 			pCondition = 1;
 		} 

@@ -20,8 +20,7 @@ public class CS_SetAnimal6Position : MonoBehaviour {
 		// Fires once, only if gWaiCount equals exactly 6 in some frame. Jumping past 6 never moves
 		// it.
 		if (CS_WAI_globals.gWaiCount == 6 && pCondition == 0) {
-			Vector3 randomPos = new Vector3 (returnPos.transform.localPosition.x, returnPos.transform.localPosition.y, returnPos.transform.localPosition.z);
-			transform.localPosition = randomPos;
+			transform.localPosition = returnPos.localPosition;
 			
 			pCondition = 1;
 		} 
