@@ -385,7 +385,7 @@ public class CS_DragPuzzle : MonoBehaviour {
 	private void doEffect() {
 
 		sprite.sortingOrder = sortingOrderBottom;
-		GameObject fx = Instantiate(effect, new Vector3 (transform.position.x, transform.position.y, transform.position.z), transform.rotation) as GameObject;
+		Instantiate(effect, transform.position, transform.rotation);
 		snd_match.Play ();
 		// Static count shared by all pieces; each snap adds one.
 		CS_PuzzleGlobal.gPuzzleCount ++;
