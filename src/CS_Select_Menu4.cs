@@ -3,9 +3,9 @@ using DG.Tweening;
 
 public class CS_Select_Menu4 : MonoBehaviour
 {
-	private new AudioSource audio1;
-	private new AudioSource audio2;
-	private new AudioSource audio3 ;
+	private AudioSource audio1;
+	private AudioSource audio2;
+	private AudioSource audio3;
 	private Animator anim;
 
 	void Awake()
