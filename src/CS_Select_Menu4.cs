@@ -1,5 +1,4 @@
 using UnityEngine;
-using DG.Tweening;
 
 public class CS_Select_Menu4 : MonoBehaviour
 {
